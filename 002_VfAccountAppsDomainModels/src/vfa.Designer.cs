@@ -1,3 +1,6 @@
+[assembly: global::System.Data.Objects.DataClasses.EdmSchemaAttribute()]
+[assembly: global::System.Data.Objects.DataClasses.EdmRelationshipAttribute("vfaModel", "budget_info_ibfk_1", "sap_info", global::System.Data.Metadata.Edm.RelationshipMultiplicity.One, typeof(VfAccountApps.Domain.Models.sap_info), "budget_info", global::System.Data.Metadata.Edm.RelationshipMultiplicity.Many, typeof(VfAccountApps.Domain.Models.budget_info), true)]
+
 namespace VfAccountApps.Domain.Models
 {
     [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="vfaModel", Name="budget_info")]

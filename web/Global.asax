@@ -1,0 +1,1 @@
+<%@ Application Inherits="VfAccountApps.MvcApplication" Language="C#" %>
