@@ -157,11 +157,13 @@ namespace VfAccountApps.Tests
             string held = Token(), reference = Token();
             Create(held);
             var id = Create(reference);
+            var entryDate = Sql("SELECT entry_date FROM budget_info WHERE budget_info_id = @p0", id);
             var form = Form(Get("Budget/Edit/" + id));
             form["description"] = "Toner";
             Assert.Equal(HttpStatusCode.Redirect, Post("Budget/Edit/" + id, form).StatusCode);
             Assert.Equal(HttpStatusCode.Redirect, Post("Budget/Edit/" + id, form).StatusCode);
             Assert.Equal("Toner", Sql("SELECT description FROM budget_info WHERE budget_info_id = @p0", id));
+            Assert.Equal(entryDate, Sql("SELECT entry_date FROM budget_info WHERE budget_info_id = @p0", id));
 
             form["reference_no"] = "C" + held;
             Assert.Contains("Duplicate Reference No", Post("Budget/Edit/" + id, form).Content.ReadAsStringAsync().Result);
