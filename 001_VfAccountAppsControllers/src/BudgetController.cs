@@ -17,7 +17,7 @@ namespace VfAccountApps.Controllers
         [Authorize]
         public ViewResult Index()
         {
-            var budget_info = db.budget_info.Include("sap_info").OrderByDescending(b => b.date.Month).ThenBy(b => b.budget_info_id);
+            var budget_info = db.budget_info.Include("sap_info").OrderByDescending(b => b.date.Year).ThenByDescending(b => b.date.Month).ThenBy(b => b.budget_info_id);
             return View(budget_info.ToList());
         }
 
@@ -71,6 +71,7 @@ namespace VfAccountApps.Controllers
                     budget_info.entry_date = DateTime.Now;
                     db.budget_info.AddObject(budget_info);
                     db.SaveChanges();
+                    return RedirectToAction("Index");
                 }
                 else
                 {

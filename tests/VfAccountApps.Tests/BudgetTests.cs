@@ -75,7 +75,7 @@ namespace VfAccountApps.Tests
         // Creates an entry through the site and returns its id.
         int Create(string reference, string date = "2026-03-05")
         {
-            Assert.Equal(HttpStatusCode.OK, Post("Budget/Create", Entry(reference, date)).StatusCode);
+            Assert.Equal(HttpStatusCode.Redirect, Post("Budget/Create", Entry(reference, date)).StatusCode);
             return Convert.ToInt32(Sql("SELECT budget_info_id FROM budget_info WHERE reference_no = @p0", "C" + reference));
         }
 
@@ -101,7 +101,7 @@ namespace VfAccountApps.Tests
         }
 
         [Fact]
-        public void IndexOrdersByMonthDescendingThenByIdAndShowsEachAccount()
+        public void IndexOrdersByYearAndMonthDescendingThenByIdAndShowsEachAccount()
         {
             SignIn();
             string march = Token(), november = Token(), earlierMarch = Token();
@@ -109,7 +109,7 @@ namespace VfAccountApps.Tests
             Create(november, "2025-11-01");
             Create(earlierMarch, "2026-03-01");
             var html = Get("Budget");
-            var positions = new[] { november, march, earlierMarch }.Select(r => html.IndexOf("C" + r)).ToList();
+            var positions = new[] { march, earlierMarch, november }.Select(r => html.IndexOf("C" + r)).ToList();
             Assert.Equal(positions.OrderBy(p => p), positions);
             Assert.All(positions, p => Assert.Contains(account.ToString(), html.Substring(p, html.IndexOf("</tr>", p) - p)));
         }
