@@ -28,7 +28,7 @@ mariadb-admin ping >/dev/null 2>&1 || service mariadb start
 mariadb -e "CREATE DATABASE IF NOT EXISTS vfa;
   CREATE USER IF NOT EXISTS '$VFA_DB_USER'@'%' IDENTIFIED BY '$VFA_DB_PASSWORD';
   GRANT ALL ON vfa.* TO '$VFA_DB_USER'@'%';"
-mariadb vfa < 002_VfAccountAppsDomainModels/src/vfa.sql
+mariadb vfa < VfAccountApps.Domain.Models/vfa.sql
 
 dotnet build web/VfAccountApps.Web.csproj -nologo -v q
 
